@@ -29,7 +29,7 @@ public static class Program
 	public static void run(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		float x = 0, y = 0;
+		float x, y;
 		switch(words.Length == 0 ? "" : words[0] + " " + words.Length)
 		{
 			case "click 2":
@@ -83,10 +83,10 @@ public static class Program
 	{
 		foreach(GameObject g in Application.scene)
 		{
-			SpriteRenderer renderer = g.GetComponent<SpriteRenderer>();
-			TextMesh text = g.GetComponent<TextMesh>();
 			if(g.activeInHierarchy)
 			{
+				SpriteRenderer renderer = g.GetComponent<SpriteRenderer>();
+				TextMesh text = g.GetComponent<TextMesh>();
 				Console.WriteLine(g.name + " at " + g.transform.position + (renderer == null ? "" : " shows " + renderer.sprite.name) + (text == null ? "" : " reads \"" + text.text + "\""));
 			}
 		}
