@@ -333,9 +333,9 @@ public class PrototypeGameController : GameController
 
 	private void plantClicked(GameObject g)
 	{
-		// The plant can be moved only while the key isn't hidden in the chest or painting. The
+		// The plant can be moved only while the key isn't hidden in the chest, painting or box. The
 		// plant moves to the same x in both views so they stay consistent.
-		if(g == plantPast.gameObject && !pastKeyInChest && !pastKeyInPainting)
+		if(g == plantPast.gameObject && !pastKeyInChest && !pastKeyInPainting && !pastKeyInCardboardBox)
 		{
 			plantPast.transform.localPosition = new Vector3(-4.44f, plantPast.transform.localPosition.y, plantPast.transform.localPosition.z);
 			presentPlant.transform.localPosition = new Vector3(-4.44f, presentPlant.transform.localPosition.y, presentPlant.transform.localPosition.z);

@@ -197,11 +197,15 @@ public class GameTests
 		Assert.NotNull(shown("keyPast"));
 	}
 
-	[Fact]
-	public void thePlantStaysWhileTheKeyIsInThePainting()
+	[Theory]
+	[InlineData("drop keyPast paintingPast")]
+	[InlineData("click boxPast;drop keyPast boxPast")]
+	public void thePlantStaysWhileTheKeyIsHidden(string hiding)
 	{
 		travelToThePast();
-		play("click plantPast", "drop keyPast paintingPast", "click plantPast");
+		play("click plantPast");
+		play(hiding.Split(';'));
+		play("click plantPast");
 		Assert.Null(shown("keyPast"));
 	}
 
